@@ -777,7 +777,6 @@ namespace Service.Manufacturing
             // 
             this.paramBindingSource.DataMember = "Param";
             this.paramBindingSource.DataSource = this.productManufacturingParamDataSet;
-            this.paramBindingSource.Sort = "Name";
             // 
             // ProductManufacturingDialog
             // 
@@ -814,6 +813,8 @@ namespace Service.Manufacturing
             ((System.ComponentModel.ISupportInitialize)(this.byProductStockVoucherFileBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.byProductStockBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.paramBindingSource)).EndInit();
+            // Mono applies a sort only once the binding source is initialized.
+            this.paramBindingSource.Sort = "Name";
             this.ResumeLayout(false);
 
         }

@@ -11,12 +11,22 @@ namespace Cobra.Custom
     {
     }
 
+    // Sizes itself to its text.
     public class CLabel : Label
     {
+        public CLabel()
+        {
+            AutoSize = true;
+        }
     }
 
+    // Sizes itself to its text.
     public class TextLabel : Label
     {
+        public TextLabel()
+        {
+            AutoSize = true;
+        }
     }
 
     // A button whose click opens its menu under it.

@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Builds, starts the SQL Server stand-in on a fresh database from schema.sql and sample.sql,
+# opens the dialog as the host does (under xvfb-run where there is no desktop), and stops the server when it closes.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build Service.slnx -v q -nologo
+log=$(mktemp)
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll 0 "${DATABASE:-/tmp/service-sample.db}" stubs/SqlServer/schema.sql stubs/SqlServer/sample.sql > "$log" &
+server=$!
+trap 'kill $server' EXIT
+until grep -q Listening "$log"; do sleep 0.2; done
+port=$(grep -o '[0-9]*$' "$log")
+run=(mono stubs/Host/bin/Debug/net48/Host.exe "Data Source=127.0.0.1,$port;User ID=sa;Password=sa")
+if [ -n "${DISPLAY:-}" ]; then "${run[@]}"; else xvfb-run -a "${run[@]}"; fi
