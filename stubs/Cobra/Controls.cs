@@ -1,5 +1,6 @@
 // Stands in for the host program's library: its edit controls.
 using System;
+using System.ComponentModel;
 using System.Data.SqlTypes;
 using System.Drawing;
 using System.Globalization;
@@ -9,6 +10,37 @@ namespace Cobra.Custom
 {
     public class CComboBox : ComboBox
     {
+        private IBindingList boundList;
+
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            base.OnDataSourceChanged(e);
+            if (boundList != null)
+            {
+                boundList.ListChanged -= BoundListChanged;
+            }
+            boundList = DataSource as IBindingList;
+            if (boundList != null)
+            {
+                boundList.ListChanged += BoundListChanged;
+            }
+        }
+
+        // Mono's combo box misses the rows of a binding source that was bound while initializing; binding it
+        // again shows them.
+        private void BoundListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (Items.Count != boundList.Count)
+            {
+                object source = DataSource;
+                string displayMember = DisplayMember;
+                string valueMember = ValueMember;
+                DataSource = null;
+                DataSource = source;
+                DisplayMember = displayMember;
+                ValueMember = valueMember;
+            }
+        }
     }
 
     // Sizes itself to its text.
