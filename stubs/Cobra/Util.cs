@@ -18,12 +18,13 @@ namespace Cobra.Util
 
     public static class PluginParam
     {
-        // Reads XML written with its inline schema into the data set.
+        // Reads XML written with its inline schema into the data set; the data set's own tables take the rows
+        // (Mono cannot read back the key of a relation from an inline schema).
         public static void ReadXml(DataSet dataSet, string xml)
         {
             using (StringReader reader = new StringReader(xml))
             {
-                dataSet.ReadXml(reader, XmlReadMode.ReadSchema);
+                dataSet.ReadXml(reader, XmlReadMode.IgnoreSchema);
             }
         }
     }
