@@ -662,14 +662,12 @@ namespace Service.Manufacturing
             string paramName = String.Empty;
             if (CInputBox.Show(this, "Beállítás", "Megnevezés:", ref paramName) == DialogResult.OK)
             {
-                // An empty name throws outside the try block, so it is not shown through the
-                // warning handler below.
-                if (string.IsNullOrEmpty(paramName))
-                {
-                    throw new InvalidValueException("Név nincs megadva");
-                }
                 try
                 {
+                    if (string.IsNullOrEmpty(paramName))
+                    {
+                        throw new InvalidValueException("Név nincs megadva");
+                    }
                     SaveParam(paramName);
                     UpdateParam();
                     CMessageBox.Success(this);
@@ -790,6 +788,7 @@ namespace Service.Manufacturing
                         if (!actRow.IsProductIdNull())
                         {
                             productOperationEdit.Value = actRow.ProductId;
+                            productOperationEdit_DataChangeCommitted(productOperationEdit, EventArgs.Empty);
                         }
 
                         if (!actRow.IsFromStockIdNull())

@@ -139,5 +139,33 @@ namespace Service.Tests
                 Assert.Equal("Egyéb", host.Get<ComboBox>("paramCombo").Text);
             }
         }
+
+        [Fact]
+        public void PresetWithoutNameWarnsAndSavesNothing()
+        {
+            using (Host host = new Host())
+            {
+                host.Open();
+                host.Menu("SaveNewToolStripMenuItem", "OK:", "OK");
+                Assert.Equal("Figyelmeztetés: Név nincs megadva", host.Shown.Last());
+                Assert.Equal(0, host.Query("SELECT COUNT(*) FROM PluginParam").Rows[0][0]);
+            }
+        }
+
+        [Fact]
+        public void RunFromTheRestoredPresetReceivesTheByProducts()
+        {
+            using (Host host = new Host())
+            {
+                host.Open();
+                host.FillRun();
+                host.Menu("SaveNewToolStripMenuItem", "OK:Asztal", "OK");
+                host.Reopen();
+                Assert.Equal("[db]", host.Get<Label>("measureLabel").Text);
+                host.Get<TextBox>("QuantityDecimalEdit").Text = "5";
+                host.Perform("Igen", "OK", "OK", "OK", "OK");
+                Assert.Equal(2.5m, host.Query("SELECT m.Quantity FROM Move m JOIN StockMove s ON s.Id = m.StockMoveId WHERE s.StockId = 3 AND m.ProductId = 103").Rows[0][0]);
+            }
+        }
     }
 }
