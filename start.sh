@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Service.slnx -v q -nologo
 log=$(mktemp)
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll 0 "${DATABASE:-/tmp/service-sample.db}" stubs/SqlServer/schema.sql stubs/SqlServer/sample.sql > "$log" &
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll 0 /tmp/service-sample.db stubs/SqlServer/schema.sql stubs/SqlServer/sample.sql > "$log" &
 server=$!
 trap 'kill $server' EXIT
 until grep -q Listening "$log"; do sleep 0.2; done

@@ -72,8 +72,13 @@ class TdsSession(TcpClient client, string connectionString)
                 Send();
             }
         }
-        catch (Exception ex) when (ex is IOException || ex is EndOfStreamException || ex is SocketException)
+        catch (Exception ex)
         {
+            // A client that hangs up ends its session quietly; anything else is told before the session ends.
+            if (ex is not IOException and not SocketException)
+            {
+                Console.Error.WriteLine(ex);
+            }
         }
         finally
         {
@@ -144,16 +149,16 @@ class TdsSession(TcpClient client, string connectionString)
         switch (request.UInt16())
         {
             case 5:
-                Run("BEGIN");
+                ExecuteStatement("BEGIN");
                 descriptor = BitConverter.GetBytes(++transactionId);
                 EnvChange(8, Varbyte(descriptor), Varbyte([]));
                 break;
             case 7:
-                Run("COMMIT");
+                ExecuteStatement("COMMIT");
                 EnvChange(9, Varbyte([]), Varbyte(descriptor));
                 break;
             case 8:
-                Run("ROLLBACK");
+                ExecuteStatement("ROLLBACK");
                 EnvChange(10, Varbyte([]), Varbyte(descriptor));
                 break;
             default:
@@ -162,7 +167,7 @@ class TdsSession(TcpClient client, string connectionString)
         Done(0xFD, 0, 0, 0);
     }
 
-    void Run(string sql)
+    void ExecuteStatement(string sql)
     {
         using SqliteCommand command = db.CreateCommand();
         command.CommandText = sql;
