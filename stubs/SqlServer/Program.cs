@@ -63,9 +63,9 @@ class TdsSession(TcpClient client, string connectionString)
                 {
                     case 0x12: Prelogin(); break;
                     case 0x10: Login(message); break;
-                    case 0x01: Execute(Encoding.Unicode.GetString(message, BitConverter.ToInt32(message, 0), message.Length - BitConverter.ToInt32(message, 0)), [], false); break;
-                    case 0x03: Rpc(new Reader(message)); break;
-                    case 0x0E: TransactionRequest(new Reader(message)); break;
+                    case 0x01: Execute(new Reader(message).AfterHeaders().Rest(), [], false); break;
+                    case 0x03: Rpc(new Reader(message).AfterHeaders()); break;
+                    case 0x0E: TransactionRequest(new Reader(message).AfterHeaders()); break;
                     case 0x06: Done(0xFD, 0x20, 0, 0); break;
                     default: throw new InvalidDataException("Unknown packet type " + type);
                 }
@@ -144,7 +144,6 @@ class TdsSession(TcpClient client, string connectionString)
 
     void TransactionRequest(Reader request)
     {
-        request.Position = request.Int32();
         byte[] descriptor = BitConverter.GetBytes(transactionId);
         switch (request.UInt16())
         {
@@ -184,7 +183,6 @@ class TdsSession(TcpClient client, string connectionString)
     // sp_executesql: the statement, the declarations, then the named values.
     void Rpc(Reader request)
     {
-        request.Position = request.Int32();
         ushort nameLength = request.UInt16();
         string procedure = nameLength == 0xFFFF ? request.UInt16().ToString() : request.Unicode(nameLength);
         if (procedure != "10" && !procedure.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
@@ -431,6 +429,14 @@ class Reader(byte[] data)
     public int Int32() { Position += 4; return BitConverter.ToInt32(Data, Position - 4); }
     public byte[] Bytes(int count) { Position += count; return Data[(Position - count)..Position]; }
     public string Unicode(int characters) => Encoding.Unicode.GetString(Bytes(characters * 2));
+    public string Rest() => Unicode((Data.Length - Position) / 2);
+
+    // Skips ALL_HEADERS, which starts every batch, RPC and transaction request with its own length.
+    public Reader AfterHeaders()
+    {
+        Position = Int32();
+        return this;
+    }
 
     public object TypedValue()
     {
