@@ -156,6 +156,7 @@ namespace Cobra.Base
                 form.Controls.Add(panel);
                 form.AcceptButton = (Button)buttons.Controls[defaultButton];
                 form.CancelButton = (Button)buttons.Controls[results.Length - 1];
+                form.ActiveControl = input ?? buttons.Controls[defaultButton];
                 return form.ShowDialog(owner);
             }
         }

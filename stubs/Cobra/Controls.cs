@@ -12,6 +12,20 @@ namespace Cobra.Custom
     {
         private IBindingList boundList;
 
+        // Mono's combo box can show an item's text with nothing selected; no selection shows no text.
+        public override int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set
+            {
+                base.SelectedIndex = value;
+                if (value == -1)
+                {
+                    Text = string.Empty;
+                }
+            }
+        }
+
         protected override void OnDataSourceChanged(EventArgs e)
         {
             base.OnDataSourceChanged(e);
