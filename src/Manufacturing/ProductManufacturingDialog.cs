@@ -72,12 +72,13 @@ namespace Service.Manufacturing
 
         protected override void OnPerformAction()
         {
-            // Stock, tax year, quantity and operation are required for the issue and main receipt;
-            // the by-product fields are checked later and only when used.
+            // Stock, tax year, a non-zero quantity and operation are required for the issue and main
+            // receipt; the by-product fields are checked later and only when used.
             if (
                 (inputProductStockCombo.SelectedValue == null) ||
                 (mainProductStockCombo.SelectedValue == null) ||
                 (QuantityDecimalEdit.DataField.IsNull) ||
+                ((decimal)QuantityDecimalEdit.Value == 0) ||
                 (productOperationEdit.DataField.IsNull) ||
                 (FromStockTaxyearCombo.SelectedValue == null) ||
                 (ToStockTaxyearCombo.SelectedValue == null)
@@ -340,7 +341,7 @@ namespace Service.Manufacturing
             moveRow.ProductId = (int)productOperationEdit.Value;
             moveRow.Quantity = (decimal)QuantityDecimalEdit.Value;
             // Unit bill price is the total cost spread over the quantity, rounded to four decimals
-            // away from zero, e.g. 1000 / 3 = 333.3333; a zero quantity would throw here.
+            // away from zero, e.g. 1000 / 3 = 333.3333; OnPerformAction refuses a zero quantity.
             moveRow.BillPrice = decimal.Round(mOMCostValue / moveRow.Quantity, 4, MidpointRounding.AwayFromZero);
             moveRow.OrdinalNumber = 0;
             inStockMove.StockMoveDataSet.Move.AddMoveRow(moveRow);
@@ -359,6 +360,7 @@ namespace Service.Manufacturing
             {
                 result = true;
             }
+            stockMoveDialog.Dispose();
 
             return result;
         }
@@ -446,6 +448,7 @@ namespace Service.Manufacturing
             {
                 result = true;
             }
+            stockMoveDialog.Dispose();
 
             return result;
         }
@@ -515,6 +518,7 @@ namespace Service.Manufacturing
             {
                 result = true;
             }
+            stockMoveDialog.Dispose();
 
             return result;
         }
@@ -539,9 +543,9 @@ namespace Service.Manufacturing
                     FromStockTaxyearCombo.SelectedIndex = 0;
                     break;
                 default:
-                    // Selecting by value matches voucher file ids; if no id equals the current tax
-                    // year id, the row whose TaxYearId matches is searched for.
-                    FromStockTaxyearCombo.SelectedValue = Globals.CurrentTaxYearId;
+                    // The combo's values are voucher file ids, so the row whose TaxYearId is the
+                    // current tax year is searched for.
+                    FromStockTaxyearCombo.SelectedIndex = -1;
                     if (FromStockTaxyearCombo.SelectedIndex < 0)
                     {
                         int foundTaxyearId = 0;
@@ -577,7 +581,7 @@ namespace Service.Manufacturing
                     ToStockTaxyearCombo.SelectedIndex = 0;
                     break;
                 default:
-                    ToStockTaxyearCombo.SelectedValue = Globals.CurrentTaxYearId;
+                    ToStockTaxyearCombo.SelectedIndex = -1;
                     if (ToStockTaxyearCombo.SelectedIndex < 0)
                     {
                         int foundTaxyearId = 0;
@@ -611,7 +615,7 @@ namespace Service.Manufacturing
                     ByProductStockTaxyearCombo.SelectedIndex = 0;
                     break;
                 default:
-                    ByProductStockTaxyearCombo.SelectedValue = Globals.CurrentTaxYearId;
+                    ByProductStockTaxyearCombo.SelectedIndex = -1;
                     if (ByProductStockTaxyearCombo.SelectedIndex < 0)
                     {
                         int foundTaxyearId = 0;

@@ -23,7 +23,7 @@ namespace Service.Tests
 INSERT INTO SystemProfile VALUES ('Data.Language.Default', 'hu');
 INSERT INTO Stock VALUES (1, 'Alkatrész'), (2, 'Késztermék'), (3, 'Melléktermék'), (4, 'Egyéb');
 INSERT INTO TaxYear VALUES (1, '2025', 1, 1), (2, '2026', 1, 1);
-INSERT INTO StockVoucherFile VALUES (11, 1, 1), (12, 1, 2), (22, 2, 2), (32, 3, 2), (2, 4, 2), (3, 4, 1);
+INSERT INTO StockVoucherFile VALUES (11, 1, 1), (12, 1, 2), (22, 2, 2), (32, 3, 2), (2, 4, 1), (3, 4, 2);
 INSERT INTO StockVoucherFileUser VALUES (11, 1), (12, 1), (22, 1), (32, 1), (2, 1), (3, 1);
 INSERT INTO StockMoveBookingType VALUES (1, 'Bevét', 1), (2, 'Kiadás', -1);
 INSERT INTO Measure VALUES (1, 'db'), (2, 'kg');

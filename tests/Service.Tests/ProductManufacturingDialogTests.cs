@@ -45,7 +45,7 @@ namespace Service.Tests
                 host.Choose("mainProductStockCombo", 2);
                 Assert.Equal(22, host.Get<ComboBox>("ToStockTaxyearCombo").SelectedValue);
                 host.Choose("inputProductStockCombo", 4);
-                Assert.Equal(2, host.Get<ComboBox>("FromStockTaxyearCombo").SelectedValue);
+                Assert.Equal(3, host.Get<ComboBox>("FromStockTaxyearCombo").SelectedValue);
                 host.Choose("inputProductStockCombo", 1);
                 Assert.Equal(12, host.Get<ComboBox>("FromStockTaxyearCombo").SelectedValue);
             }
