@@ -9,7 +9,6 @@ using Cobra.Conto.Data;
 using Cobra.Conto.Login;
 using Cobra.Custom;
 using System.Data.SqlClient;
-using System.Data.SqlTypes;
 using System.Data;
 
 namespace Service.Manufacturing
@@ -183,7 +182,7 @@ namespace Service.Manufacturing
                             command.Parameters.Clear();
                             command.Parameters.Add(new SqlParameter("@FromAvatarId", stockMoveOutAvatarId));
                             command.Parameters.Add(new SqlParameter("@ToAvatarId", stockMoveInAvatarId));
-                            command.Parameters.Add(new SqlParameter("@TypeId", (object)101));
+                            command.Parameters.Add(new SqlParameter("@TypeId", 101));
                             command.Parameters.Add(new SqlParameter("@Created", DateTime.Today));
                             command.Parameters.Add(new SqlParameter("@Name", "Összetett termék (egyszerűsített) gyártás"));
                             command.Parameters.Add(new SqlParameter("@IsDefault", false));
@@ -238,7 +237,7 @@ namespace Service.Manufacturing
                             command.Parameters.Clear();
                             command.Parameters.Add(new SqlParameter("@FromAvatarId", stockMoveOutAvatarId));
                             command.Parameters.Add(new SqlParameter("@ToAvatarId", stockMoveInAvatarId));
-                            command.Parameters.Add(new SqlParameter("@TypeId", (object)101));
+                            command.Parameters.Add(new SqlParameter("@TypeId", 101));
                             command.Parameters.Add(new SqlParameter("@Created", DateTime.Today));
                             command.Parameters.Add(new SqlParameter("@Name", "Összetett termék (egyszerűsített) gyártás"));
                             command.Parameters.Add(new SqlParameter("@IsDefault", false));
@@ -350,8 +349,6 @@ namespace Service.Manufacturing
             stockMoveInId = inStockMove.StockMoveRow.Id;
             stockMoveInAvatarId = inStockMove.StockMoveRow.AvatarId;
 
-            SqlBinary lastTimestamp = (SqlBinary)inStockMove.StockMoveRow.timestamp;
-
             transaction.Commit();
             inStockMove = null;
 
@@ -436,8 +433,6 @@ namespace Service.Manufacturing
             stockMoveOutId = outStockMove.StockMoveRow.Id;
             stockMoveOutAvatarId = outStockMove.StockMoveRow.AvatarId;
 
-            SqlBinary lastTimestamp = (SqlBinary)outStockMove.StockMoveRow.timestamp;
-
             transaction.Commit();
             outStockMove = null;
 
@@ -507,8 +502,6 @@ namespace Service.Manufacturing
 
             stockMoveInId = inStockMove.StockMoveRow.Id;
             stockMoveInAvatarId = inStockMove.StockMoveRow.AvatarId;
-
-            SqlBinary lastTimestamp = (SqlBinary)inStockMove.StockMoveRow.timestamp;
 
             transaction.Commit();
             inStockMove = null;
@@ -645,7 +638,7 @@ namespace Service.Manufacturing
                 {
                     int actId = (int)paramCombo.SelectedValue;
                     string paramName = paramCombo.Text;
-                    DeleteParam((int)actId);
+                    DeleteParam(actId);
                     SaveParam(paramName);
                     UpdateParam();
                     CMessageBox.Success(this);
