@@ -112,7 +112,6 @@ namespace Cobra.Conto.Stock
             public int? InputFormat { get; set; }
             public int? StockMoveBookingTypeId { get; set; }
             public decimal? Rate { get; set; }
-            public byte[] timestamp { get; set; }
         }
 
         // The columns of the Move table but its Id.
@@ -151,9 +150,6 @@ namespace Cobra.Conto.Stock
         {
             StockMoveRow.AvatarId = Convert.ToInt32(Command("INSERT INTO [dbo].[Avatar] ([TypeId]) VALUES (2); SELECT SCOPE_IDENTITY()").ExecuteScalar());
             Insert("StockMove", StockMoveRow);
-            SqlCommand select = Command("SELECT [timestamp] FROM [dbo].[StockMove] WHERE [Id] = @Id");
-            select.Parameters.AddWithValue("@Id", StockMoveRow.Id);
-            StockMoveRow.timestamp = (byte[])select.ExecuteScalar();
             foreach (StockMoveDataSet.MoveRow row in StockMoveDataSet.Move)
             {
                 Insert("Move", row);
@@ -165,18 +161,15 @@ namespace Cobra.Conto.Stock
             return new SqlCommand(commandText, connection, transaction);
         }
 
-        // Writes every property that has a value but the row version, by its name.
+        // Writes every property by its name, a missing value as NULL.
         private void Insert(string table, object row)
         {
             List<string> columns = new List<string>();
             SqlCommand command = Command(null);
             foreach (PropertyInfo property in row.GetType().GetProperties())
             {
-                if (property.PropertyType != typeof(byte[]))
-                {
-                    columns.Add(property.Name);
-                    command.Parameters.AddWithValue("@" + property.Name, property.GetValue(row, null) ?? DBNull.Value);
-                }
+                columns.Add(property.Name);
+                command.Parameters.AddWithValue("@" + property.Name, property.GetValue(row, null) ?? DBNull.Value);
             }
             command.CommandText = string.Format("INSERT INTO [dbo].[{0}] ([{1}]) VALUES (@{2})", table, string.Join("], [", columns), string.Join(", @", columns));
             command.ExecuteNonQuery();
